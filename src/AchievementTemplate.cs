@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AchievementTemplate
+{
+    public string id;
+    public float progress;
+}

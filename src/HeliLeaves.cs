@@ -1,0 +1,19 @@
+/*
+ * Empty component whose Start and Update contain no code.
+ */
+using UnityEngine;
+
+public class HeliLeaves : MonoBehaviour {
+	
+
+	// Use this for initialization
+	void Start () 
+	{
+	    
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

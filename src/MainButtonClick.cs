@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MainButtonClick : MonoBehaviour {
+    /// <summary>
+	/// OnClick...
+	/// </summary>
+	void OnClick()
+	{				
+		MainButtons.instance.OnButton(this.gameObject);
+	}
+}
