@@ -11,7 +11,7 @@ public class GameConfig
 
     public const bool    nLoadBytes         = true;
     public const bool    nLoadFont = false;
-    public static Language nLanguage;
+    public static Language nLanguage = UnityEngine.Application.systemLanguage == UnityEngine.SystemLanguage.Chinese ? Language.Chinese : Language.English;
     //是否是Pro
     public static bool   nPro               = false;
     public static bool   nGyro              = true;

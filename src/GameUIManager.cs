@@ -18,7 +18,7 @@ public abstract class GameUIManager : MonoBehaviour
 		{
 			switch(GameConfig.nGameMode)
 			{
-			case GameMode.Exam:
+			case GameMode.Story:
 				return ExamUIManager.instance;
 			case GameMode.Teach:
 				return TeachUIManager.instance;
@@ -64,7 +64,7 @@ public abstract class GameUIManager : MonoBehaviour
 			GameLayer.instance.gameObject.SetActive(true);
 		}
 		initValue();
-		MusicControl.instance.PlayMusic(MusicEnum.Game);
+		MusicControl.instance.PlayMusic(MusicEnum.GameMusic);
 	}
 	protected void initValue()
 	{

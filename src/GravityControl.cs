@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class GravityControl : MonoBehaviour
 {
-	public MobileHeliControl heliControl;
+	public HeliPhysics heliControl;
 	
 	Vector3 gravity;
 	float angle;
@@ -18,7 +18,7 @@ public class GravityControl : MonoBehaviour
 	
 	void Awake()
 	{
-		heliControl = GetComponent<MobileHeliControl> ();
+		heliControl = GetComponent<HeliPhysics> ();
 	}
 	
 	// Use this for initialization

@@ -2,7 +2,7 @@
  * Routes two Easy Touch joysticks into HeliPhysics and shows guidance hints. The left stick drives
  * horizontalMove and upAndDown, and the right stick drives horizontalRotate and
  * beforeAndAfterMove. Handlers are attached in OnEnable and removed in OnDisable and OnDestroy.
- * While the left stick is held, per-direction timers add up hold time between move events; once
+ * While a stick is held, per-direction timers add up hold time between move events; once
  * one reaches trigerTimeToEvent, the matching GameCallUI hint fires and that timer restarts.
  * Releasing a stick zeroes its two physics inputs.
  */
@@ -104,6 +104,10 @@ public class HeliControlEvent : MonoBehaviour {
             //我们开始移动直升机了
             //当手指点到手柄的起始时间开始
             tempTime = Time.time;
+        }
+        else if (move.joystickName == "EasyJoystickRight")
+        {
+            tempTime2 = Time.time;
         }
     }
 
@@ -247,16 +251,25 @@ public class HeliControlEvent : MonoBehaviour {
                 if (Mathf.Abs(move.joystickAxis.x) / 2 > Mathf.Abs(move.joystickAxis.y))
                 {
                     heliPhysics.horizontalRotate = move.joystickAxis.x;
+                    RotateTime(move.joystickAxis.x);
+                    _goForwardTime = 0;
+                    _goBackTime = 0;
                 }
                 else if (Mathf.Abs(move.joystickAxis.x) < Mathf.Abs(move.joystickAxis.y) / 2)
                 {
                     heliPhysics.beforeAndAfterMove = move.joystickAxis.y;
+                    GoTime(move.joystickAxis.y);
+                    _rotateLeftTime = 0;
+                    _rotateRightTime = 0;
                 }
                 else
                 {
                     heliPhysics.beforeAndAfterMove = move.joystickAxis.y;
                     heliPhysics.horizontalRotate = move.joystickAxis.x;
+                    GoTime(move.joystickAxis.y);
+                    RotateTime(move.joystickAxis.x);
                 }
+                tempTime2 = Time.time;
             }
         }
     }
@@ -273,6 +286,61 @@ public class HeliControlEvent : MonoBehaviour {
         {
             heliPhysics.beforeAndAfterMove = 0;
             heliPhysics.horizontalRotate = 0;
+        }
+    }
+
+    // The right stick's hold timers, kept as the left stick's are: the time since its last event
+    // is added to the held direction, the opposite one restarts, and at trigerTimeToEvent the
+    // matching GameCallUI hint fires and that timer restarts.
+    void GoTime(float y)
+    {
+        if (y > 0)
+        {
+            _goForwardTime += Time.time - tempTime2;
+            _goBackTime = 0;
+            if (_goForwardTime >= trigerTimeToEvent)
+            {
+                if (_gameCallUI)
+                    _gameCallUI.MoveForwardCallUI();
+                _goForwardTime = 0;
+            }
+        }
+        else if (y < 0)
+        {
+            _goBackTime += Time.time - tempTime2;
+            _goForwardTime = 0;
+            if (_goBackTime >= trigerTimeToEvent)
+            {
+                if (_gameCallUI)
+                    _gameCallUI.MoveBackCallUI();
+                _goBackTime = 0;
+            }
+        }
+    }
+
+    void RotateTime(float x)
+    {
+        if (x < 0)
+        {
+            _rotateLeftTime += Time.time - tempTime2;
+            _rotateRightTime = 0;
+            if (_rotateLeftTime >= trigerTimeToEvent)
+            {
+                if (_gameCallUI)
+                    _gameCallUI.RotateToLeftCallUI();
+                _rotateLeftTime = 0;
+            }
+        }
+        else if (x > 0)
+        {
+            _rotateRightTime += Time.time - tempTime2;
+            _rotateLeftTime = 0;
+            if (_rotateRightTime >= trigerTimeToEvent)
+            {
+                if (_gameCallUI)
+                    _gameCallUI.RotateToRightCallUI();
+                _rotateRightTime = 0;
+            }
         }
     }
     #endregion

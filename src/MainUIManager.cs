@@ -37,7 +37,7 @@ public class MainUIManager : MonoBehaviour
 	void Start () 
 	{
 		// 播放音乐...
-		MusicControl.instance.PlayMusic(MusicEnum.Menu);
+		MusicControl.instance.PlayMusic(MusicEnum.MenuMusic);
 			
 		    _MissionScene.gameObject.SetActive(false);	
 			  _DoorScene.gameObject.SetActive(false);	

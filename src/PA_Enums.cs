@@ -3,3 +3,8 @@ using UnityEngine;
 public class PA_Enums
 {
 }
+
+public enum PA_State
+{
+	FIGHT,
+}

@@ -17,6 +17,16 @@ public class PluginSave
         }
     }
 
+    public struct PluginData //插件数据
+    {
+        public string nRatedVersion;
+        public int nRated;
+        public int nUMBanner;
+        public int nUMInsert;
+        public int nUMWebCPA;
+        public int nUMRecommend;
+    }
+
     private PluginSave()
     {
         loadGameData();

@@ -37,6 +37,12 @@ public class PurpleDiamond : MonoBehaviour
             this.gameObject.SetActive(false);
             StepLayer.instance.CallBack_Complete(StepLayer.Step.PickUp);
         }
+        else
+        {
+            LevelUpLayer.instance.pickUpPurple = true;
+            SoundControl.instance.PlaySound(SoundEnum.Gem);
+            this.gameObject.SetActive(false);
+        }
 
 		
 	}

@@ -69,6 +69,7 @@ public class SpacePanel : MonoBehaviour {
 		{
 			pTransMap.x = -818;
 		}
+		_Map.transform.localPosition = pTransMap;
 	}
 	
 	public void backToSpace()

@@ -34,7 +34,7 @@ public class TeachUI : MonoBehaviour
 
 	public void MoveUpCallUI()
 	{
-		if( _teachControl.GetCurrentTeachText() == TeachText.TEACH_1 )
+		if( _teachControl.GetCurrentTeachText() == TeachText.TEACH_Min )
 		{
 			NextSteps();
 		}
@@ -109,6 +109,7 @@ public class TeachUI : MonoBehaviour
 	{
         if (_teachControl.GetCurrentTeachText() == TeachText.TEACH_8)
 		{
+            NextSteps();
 		}
 	}
 

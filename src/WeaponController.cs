@@ -1,5 +1,5 @@
 /*
- * On each frame that Fire1 is held, asks the WeaponLauncher on the selected WeaponLists entry to
+ * On each frame that Fire1 is held, asks the MyHeliWeaponLauncher on the selected WeaponLists entry to
  * shoot. Entries that are null or past the end are skipped.
  */
 using UnityEngine;
@@ -26,11 +26,11 @@ public class WeaponController : MonoBehaviour
 	{
 		// The choice is stored first, so later calls without an index keep firing this weapon.
 		CurrentWeapon = index;
-		if (CurrentWeapon<WeaponLists.Length && WeaponLists[index]!=null)  WeaponLists[index].gameObject.GetComponent<WeaponLauncher>().Shoot();
+		if (CurrentWeapon<WeaponLists.Length && WeaponLists[index]!=null)  WeaponLists[index].gameObject.GetComponent<MyHeliWeaponLauncher>().Shoot();
 	}
 	
 	public void LaunchWeapon()
 	{
-		if (CurrentWeapon<WeaponLists.Length && WeaponLists[CurrentWeapon]!=null)  WeaponLists[CurrentWeapon].gameObject.GetComponent<WeaponLauncher>().Shoot();
+		if (CurrentWeapon<WeaponLists.Length && WeaponLists[CurrentWeapon]!=null)  WeaponLists[CurrentWeapon].gameObject.GetComponent<MyHeliWeaponLauncher>().Shoot();
 	}
 }

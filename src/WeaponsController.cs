@@ -44,9 +44,14 @@ public class WeaponsController : MonoBehaviour {
 	void On_ButtonDown (string buttonName){
 		if(buttonName=="Fire1"){
 
-			Fire1();
+			OnBulletFire();
 		}
 		if(buttonName=="Fire2"){
+			OnRocketFire();
+		}
+	}
+
+	public void OnRocketFire(){
 			if(isRight){
 				launcherLeft2.Shoot();
 				isRight = !isRight;
@@ -55,16 +60,15 @@ public class WeaponsController : MonoBehaviour {
 				isRight = !isRight;
 			}
 			timetemp = Time.time;
-		}
 	}
 
 	void On_ButtonPress (string buttonName){
 		if(buttonName=="Fire1"){
-			Fire1();
+			OnBulletFire();
 		}
 	}
 	
-	private void Fire1(){
+	public void OnBulletFire(){
 		if(Time.time-lastTime>cdTime1){
 			launcherLeft.Shoot();
 			launcherRight.Shoot();

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class WeaponsFire:MonoBehaviour
 {
-	public HeliWeapons heliWeapons;
+	public WeaponsController heliWeapons;
 	
 	void OnEnable()
 	{
@@ -27,7 +27,7 @@ public class WeaponsFire:MonoBehaviour
 	
 	void Start()
 	{
-		heliWeapons = GetComponent<HeliWeapons>();
+		heliWeapons = GetComponent<WeaponsController>();
 	}
 	void Update () 
 	{

@@ -1,0 +1,5 @@
+public enum GameCenterScore
+{
+	Level,
+	Star,
+}

@@ -1,0 +1,10 @@
+public enum GameState
+{
+	Waiting,
+	StartAnimation,
+	Playing,
+	LevelUpAnimation,
+	LevelUp,
+	Crash,
+	TeachFinish,
+}

@@ -1,0 +1,10 @@
+public enum HandleTeach
+{
+	NORMAL,
+	UP,
+	DOWN,
+	FORWORD,
+	BACK,
+	LEFT,
+	RIGHT,
+}

@@ -1,0 +1,6 @@
+public enum MusicEnum
+{
+	MenuMusic,
+	GameMusic,
+	Length,
+}

@@ -1,0 +1,4 @@
+public enum SocialMode
+{
+	LevelUp,
+}
