@@ -235,7 +235,7 @@ public static class Scenes
         anim.heliPhysics = hp;
         anim.mianPropeller = Rotor("Player/heliModel/Rotors/MainRotor", PropellerController.PropellerType.MainRotor, 0, 0.6f, 0);
         anim.secondaryPropeller = Rotor("Player/heliModel/Rotors/TailRotor", PropellerController.PropellerType.TailRotor, 0, 0.3f, -2);
-        var smoke = Add<SmokeController>(At(Make("Player/heliModel/Smoke"), 0, -0.6f, 0));
+        var smoke = Add<SmokeController>(At(Make("Player/heliModel/Smoke"), 0, -0.45f, 0));
         smoke.heliPhysics = hp;
         smoke.particleSmoke = Add<ParticleEmitter>("Player/heliModel/Smoke/Dust");
         smoke.particleLeave = Add<ParticleEmitter>(Make("Player/heliModel/Smoke/Leaves", typeof(HeliLeaves)));
@@ -382,7 +382,9 @@ public static class Scenes
 
         // Boat on a loop of waypoints; a pad moving along ParkingRoate's route.
         for (int i = 0; i < 4; i++) At(Make("WayPoints/W" + i), i % 3 == 0 ? -20 : 20, 0, i < 2 ? 100 : 140);
-        Add<BoatMove>(At(Make("Boat", typeof(MeshRenderer)), -20, 0, 90)).waypointName = Make("WayPoints").transform;
+        var boat = Add<BoatMove>(At(Make("Boat", typeof(MeshRenderer)), -20, 0, 90));
+        boat.waypointName = Make("WayPoints").transform;
+        boat.moveSpeed = 5;   // its turning circle fits the loop
         Add<ParkingRoate>("ParkingRoate");
         At(Make("ParkingRoate/R0"), 40, 0, 40); At(Make("ParkingRoate/R1"), 40, 0, 60);
         Add<ParkingMove>(At(Make("MovingPad", typeof(MeshRenderer)), 30, 0, 40)).m_speed = 5;
