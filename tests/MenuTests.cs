@@ -244,8 +244,8 @@ public class MenuTests : IDisposable
         GameSave.instance.setUnLock(0, 7);
         Assert.Equal(new[] { 1, 1 }, new[] { Pref("levelState_onlevel_0_7"), Pref("levelState_onlevel_1_0") });
         Host.Start("MainScene", true, Prefs(Chapters12 + " levelState_onlevel_2_1..5=2 levelState_onlevel_2_0=2 levelState_onlevel_2_7=1"));
+        GameSave.instance.setUnLock(2, 6);   // the last chapter now has no locked level: there is no next one to open
         GameSave.instance.setLevelPass(2, 7, 3, 30);
-        GameSave.instance.setUnLock(2, 6);
         Assert.Equal(new[] { LevelState.UnLock, LevelState.Pass }, new[] { GameSave.instance.getLevelState(2, 6), GameSave.instance.getLevelState(2, 7) });
         Assert.Equal(2, GameSave.instance.getOpenSpace());
         Assert.True(Reported("GC_ReportScore(23, \"Level\", 0)"));
