@@ -358,12 +358,13 @@ public static class Scenes
         var heli = At(Make("Heli", typeof(Rigidbody), typeof(HeliSystem)), 0, 5, 0);
         heli.GetComponent<Rigidbody>().useGravity = false;
         var wc = Add<WeaponsController>(heli);
-        Add<WeaponsFire>(heli).enabled = false;
+        Add<WeaponsFire>(heli).enabled = false;   // the same buttons through WeaponsFire: enable it, disable WeaponsController
         wc.launcherLeft = Launcher("Heli/GunL", -1, bullet, 30, false);
         wc.launcherRight = Launcher("Heli/GunR", 1, bullet, 30, false);
         wc.launcherCenter = wc.launcherLeft;
         wc.launcherLeft2 = Launcher("Heli/RocketL", -2, missile, 4, true);
         wc.launcherRight2 = Launcher("Heli/RocketR", 2, missile, 4, true);
+        Add<WeaponController>(heli).WeaponLists = new[] { Launcher("Heli/Gun", 0, bullet, 30, false).gameObject };   // Fire1 of the Input Manager
         wc.canFireTimeText = Add<GUIText>("Hud/Cooldown");
         wc.text_left_2 = Add<GUIText>("Hud/MissilesL"); wc.text_tight_2 = Add<GUIText>("Hud/MissilesR");
         wc.text_left_1 = Add<GUIText>("Hud/BulletsL"); wc.text_right_1 = Add<GUIText>("Hud/BulletsR");

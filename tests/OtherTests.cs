@@ -123,6 +123,16 @@ public class OtherTests
     }
 
     [Fact]
+    public void W1_Fire2_through_WeaponsFire_and_Fire1_of_the_Input_Manager_through_WeaponController()
+    {
+        Host.Start("Demo");
+        Host.Do("set Heli WeaponsController enabled false ; set Heli WeaponsFire enabled true ; wait 3 ; " + Fire2 + " ; wait 0.1");
+        Assert.Equal((3, 4), (Gun("RocketL").Ammo, Gun("RocketR").Ammo));
+        Host.Do("key LeftControl down ; wait 0.5 ; key LeftControl up ; wait 0.1");
+        Assert.Equal(27, Gun("Gun").Ammo);
+    }
+
+    [Fact]
     public void W2_Crosshair_aims_the_weapons_and_locks_the_nearest_enemy_in_range()
     {
         Host.Start("Demo");

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { A, D, S, W, UpArrow, DownArrow, RightArrow, LeftArrow }
+    public enum KeyCode { A, D, S, W, UpArrow, DownArrow, RightArrow, LeftArrow, LeftControl }
 
     public class Gyroscope
     {
@@ -21,11 +21,11 @@ namespace UnityEngine
         static readonly List<KeyValuePair<string, bool>> changes = new List<KeyValuePair<string, bool>>();
 
         public static void SetKey(KeyCode key, bool isDown) { changes.Add(new KeyValuePair<string, bool>("key:" + key, isDown)); }
-        public static void SetButton(string buttonName, bool isDown) { changes.Add(new KeyValuePair<string, bool>("button:" + buttonName, isDown)); }
 
         public static bool GetKey(KeyCode key) { return held.Contains("key:" + key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains("key:" + key); }
-        public static bool GetButton(string buttonName) { return held.Contains("button:" + buttonName); }
+        // The Input Manager's default: Fire1 is the left control key.
+        public static bool GetButton(string buttonName) { return buttonName == "Fire1" && GetKey(KeyCode.LeftControl); }
 
         internal static void NextFrame()
         {
