@@ -7,8 +7,8 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-    public enum SystemLanguage { Chinese, English, Unknown }
+    public enum RuntimePlatform { OSXEditor, WindowsEditor, Android }
+    public enum SystemLanguage { Chinese, English }
 
     public static class Application
     {
@@ -34,7 +34,6 @@ namespace UnityEngine
             set { language = value; }
         }
         public static void LoadLevel(string name) { EngineHost.LoadLevel(name); }
-        public static void Quit() { Debug.Log("Application.Quit"); }
     }
 
     public static class Time

@@ -23,15 +23,9 @@ namespace UnityEngine
             components.Add(transform);
             EngineHost.all.Add(this);
         }
-        public GameObject() : this("New Game Object", true) { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         public string tag { get { return _tag; } set { _tag = value; } }
-        public bool CompareTag(string t) { return _tag == t; }
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
         {
@@ -109,7 +103,6 @@ namespace UnityEngine
         {
             EngineHost.Send(this, methodName, value, options);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) { EngineHost.Send(this, methodName, null, options); }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -151,30 +144,23 @@ namespace UnityEngine
             get { return go != null ? go.name : base.name; }
             set { if (go != null) go.name = value; else base.name = value; }
         }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
-        public bool CompareTag(string t) { return go.CompareTag(t); }
 
         internal virtual void OnAdded() { }
         internal virtual void OnRemoved() { }
 
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             EngineHost.Send(go, methodName, value, options);
         }
-        public void SendMessage(string methodName, SendMessageOptions options) { EngineHost.Send(go, methodName, null, options); }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Light light { get { return GetComponent<Light>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
     }
 
