@@ -185,20 +185,13 @@ public static class Program
         var parts = path.Trim('/').Split('/');
         foreach (var root in EngineHost.Objects.Where(g => g != null && g.transform.parent == null && g.name == parts[0]).ToList())
         {
-            Transform t = root.transform;
-            for (int i = 1; t != null && i < parts.Length; i++) t = Child(t, parts[i]);
+            var t = parts.Length == 1 ? root.transform : root.transform.Find(string.Join("/", parts.Skip(1)));
             if (t != null) return t.gameObject;
         }
         return null;
     }
 
     static IEnumerable<Component> Comps(GameObject g) => g.GetComponentsInChildren<Component>(true).Where(c => c.gameObject == g);
-
-    static Transform Child(Transform t, string name)
-    {
-        for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).name == name) return t.GetChild(i);
-        return null;
-    }
 
     static GameObject Need(string path, bool active)
     {
@@ -213,7 +206,7 @@ public static class Program
         GameObject go = null;
         foreach (var part in path.Trim('/').Split('/'))
         {
-            var next = go == null ? Find(part) : Child(go.transform, part)?.gameObject;
+            var next = go == null ? Find(part) : go.transform.Find(part)?.gameObject;
             if (next == null) { next = new GameObject(part); if (go != null) { next.transform.parent = go.transform; next.transform.localPosition = Vector3.zero; } }
             go = next;
         }
