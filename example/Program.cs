@@ -87,8 +87,8 @@ public static class Program
                     // stay with seconds: sent every frame for that long, as physics does while they touch
                     var tg = Need(a[2], true); var other = ColliderOf(a[3]);
                     int frames = a.Count > 4 ? Math.Max(1, (int)Math.Round(F(a[4]) / EngineHost.FrameTime)) : 0;
-                    if (frames == 0) tg.SendMessage(msg, other);
-                    for (int i = 0; i < frames; i++) { tg.SendMessage(msg, other); EngineHost.Step(EngineHost.FrameTime); }
+                    if (frames == 0) tg.SendMessage(msg, other, SendMessageOptions.DontRequireReceiver);
+                    for (int i = 0; i < frames; i++) { tg.SendMessage(msg, other, SendMessageOptions.DontRequireReceiver); EngineHost.Step(EngineHost.FrameTime); }
                     break;
                 case "new":
                     var go = Find(a[1]) ?? Create(a[1]);
@@ -169,7 +169,7 @@ public static class Program
             p = new Vector3(Mathf.Clamp(q.x, c.x - Mathf.Abs(e.x), c.x + Mathf.Abs(e.x)), Mathf.Clamp(q.y, c.y - Mathf.Abs(e.y), c.y + Mathf.Abs(e.y)),
                 Mathf.Clamp(q.z, c.z - Mathf.Abs(e.z), c.z + Mathf.Abs(e.z)));
         }
-        go.SendMessage("OnCollisionEnter", new Collision(other, v, p));
+        go.SendMessage("OnCollisionEnter", new Collision(other, v, p), SendMessageOptions.DontRequireReceiver);
     }
 
     static Collider ColliderOf(string path)

@@ -100,6 +100,7 @@ public static class Scenes
         return g;
     }
     static Texture2D Tex(string name) => new Texture2D(64, 64) { name = name };
+    static AudioClip Clip(string name) => new AudioClip { name = name };   // a blank placeholder
     static Material Mat(string name) => new Material(Shader.Find("Diffuse")) { name = name };
     static GameObject Solid(string path, float x, float y, float z, float sx, float sy, float sz, string layer = null)
     {
@@ -224,6 +225,7 @@ public static class Scenes
         Add<HeliControlEvent>(player).heliPhysics = hp;
         Add<GravityControl>(player);
         var model = At(Make("Player/heliModel", typeof(Rigidbody), typeof(BoxCollider), typeof(HeliLand), typeof(DamageManager), typeof(AudioSource)), 0, 0.5f, 0);
+        var engine = model.GetComponent<AudioSource>(); engine.clip = Clip("Engine"); engine.loop = true;   // plays on wake
         hp.heliModel = model;
         Scale(At(Make("Player/heliModel/WheelsCollider", typeof(BoxCollider), typeof(WheelsCollider)), 0, -0.45f, 0), 1, 0.1f, 1);
         Make("Player/heliModel/BodyCollider", typeof(BoxCollider), typeof(BodyCollider));
@@ -351,7 +353,12 @@ public static class Scenes
         var bullet = Prefab("Bullet", typeof(Rigidbody), typeof(BoxCollider));
         var mb = Add<MoverBullet>(bullet); mb.Lifetime = 2; mb.Speed = mb.SpeedMax = 80;
         bullet.GetComponent<Rigidbody>().useGravity = false;
-        var missile = Prefab("Missile", typeof(Rigidbody), typeof(BoxCollider), typeof(DamageBase));
+        var missile = Prefab("Missile", typeof(Rigidbody), typeof(BoxCollider));
+        var debris = Scale(Prefab("Debris", typeof(Rigidbody), typeof(BoxCollider)), 0.3f, 0.3f, 0.3f);
+        var eo = Add<ExplosionObject>(Prefab("MissileExplosion"));
+        eo.Prefab = debris; eo.Num = 5; eo.Scale = 0; eo.Force = new Vector3(200, 300, 200);
+        var ex = Add<Explosion>(eo.gameObject); ex.Force = 500; ex.Radius = 10;
+        Add<Damage>(missile).Effect = eo.gameObject;
         var mm = Add<MoverBullet>(missile); mm.Lifetime = 5; mm.RigidbodyProjectile = true; mm.Speed = 0; mm.SpeedMax = 0;
         missile.GetComponent<Rigidbody>().useGravity = false;
 

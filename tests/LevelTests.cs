@@ -77,6 +77,9 @@ public class LevelTests : IDisposable
         Assert.InRange(Model.eulerAngles.y, 20, 180);
         Do("touch up 1 790 288 ; wait 0.1");
         Assert.Equal(0, Heli.horizontalRotate); Assert.Equal(0, Heli.beforeAndAfterMove);
+        var engine = Get<AudioSource>(M);   // the engine sound at full force
+        Assert.True(engine.isPlaying);
+        Assert.Equal(1f, engine.volume, 2); Assert.Equal(1.1f, engine.pitch, 2);
     }
 
     [Fact]

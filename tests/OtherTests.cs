@@ -115,11 +115,12 @@ public class OtherTests
         Assert.True(missile.rigidbody.velocity.z > 10 && missile.transform.position.z > 5);
         Host.Do("send Heli/GunL Reload ; wait 1.1");
         Assert.Equal("左边子弹数量还剩：30", Hud("BulletsL"));
-        Host.Do("new Boom Explosion ; set Boom Explosion Force 500 ; set Boom Explosion Radius 10 ; set Boom Transform position 0,0.5,27 ; wait 0.1");
-        var crate = Host.Get<Rigidbody>("Crate").velocity;
-        Assert.True(crate.z > 1 && crate.y > 1);
-        Host.Do("new Boom2 ExplosionObject ; set Boom2 ExplosionObject Prefab Crate ; set Boom2 ExplosionObject Num 3 ; set Boom2 Transform position 0,10,40 ; wait 0.1");
-        Assert.Equal(3, Count("Crate(Clone)"));
+        Host.Do("collide Missile(Clone) Enemy1 0 0 16 ; wait 0.1");   // the missile hits near the Crate
+        Assert.Equal(0, Count("Missile(Clone)"));
+        Assert.True(Host.Get<Rigidbody>("Crate").velocity.magnitude > 1);
+        Assert.Equal(5, Count("Debris(Clone)"));
+        Host.Do("wait 2");
+        Assert.Equal(0, Count("Debris(Clone)"));
     }
 
     [Fact]
@@ -278,6 +279,16 @@ public class OtherTests
         Host.Do("wait 3.1 ; " + Fire2);
         Assert.Equal((2, 3), Ammo());
         Assert.False(Host.Get<EasyButton>("Buttons/Fire2").isActivated);
+    }
+
+    [Fact]
+    public void A_missile_hit_explodes_on_anything_and_damages_only_a_target_tag()
+    {
+        Host.Start("Demo");
+        Host.Do("new Enemy1 DamageManager ; new Crate DamageManager ; wait 3 ; " + Fire2 + " ; wait 0.5 ; collide Missile(Clone) Crate 0 0 16 ; wait 0.1");
+        Assert.Equal((0, 1, 100), (Count("Missile(Clone)"), Count("MissileExplosion(Clone)"), Host.Get<DamageManager>("Crate").hp));
+        Host.Do("wait 3 ; " + Fire2 + " ; wait 0.5 ; collide Missile(Clone) Enemy1 0 0 16 ; wait 0.1");
+        Assert.Equal((0, 2, 80), (Count("Missile(Clone)"), Count("MissileExplosion(Clone)"), Host.Get<DamageManager>("Enemy1").hp));
     }
 
     [Fact]
