@@ -28,7 +28,8 @@ public class BoatMove : MonoBehaviour {
 	void Awake(){
 		if( !waypointName )
 		{
-			waypointName = GameObject.Find( "WayPoints" ).transform;
+			GameObject wayPoints = GameObject.Find( "WayPoints" );
+			if( wayPoints ) waypointName = wayPoints.transform;
 			if( !waypointName ){
 				Debug.LogError("waypointsName is null~~");
 			}
@@ -76,8 +77,8 @@ public class BoatMove : MonoBehaviour {
 			distance = 0.1f;
 		}
 		
-		// Arrival is measured in x/z only, so height is ignored; the radius is 1 unit.
-		if( Vector2.Distance( p, q )  < 1 ){
+		// Arrival is measured in x/z only, so height is ignored; the radius is distance.
+		if( Vector2.Distance( p, q )  < distance ){
 			ChangePoint();
 		}
 

@@ -24,6 +24,7 @@ public class GravityControl : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		gravity = Input.acceleration;
 		InitGravity ();
 	}
 	

@@ -279,6 +279,8 @@ public class Handle : MonoBehaviour
 				GUI.DrawTexture(padelDragRect, padelCurTexture);
 			}
 
+			// The hint's timers count once a frame, on its repaint event.
+			if (Event.current.type != EventType.Repaint) return;
 			if (StepLayer.instance)
 			{
 				TeachTexRect.x = padelDragRect.x;

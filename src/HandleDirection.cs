@@ -208,6 +208,8 @@ public class HandleDirection : MonoBehaviour
         GUI.DrawTexture (handleRect, handleTex);
       }
 
+      // The hint's timers count once a frame, on its repaint event.
+      if (Event.current.type != EventType.Repaint) return;
       handleTeachRect.width = handleBackRect.width * 0.4f;
       handleTeachRect.height = handleBackRect.height * 0.4f;
 					if (StepLayer.instance)

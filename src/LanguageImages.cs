@@ -67,7 +67,7 @@ public class LanguageImages : MonoBehaviour {
 	}	
 	private string adjustName(string fullname)
 	{
-		string name = string.Empty;
+		string name = fullname;
 		if(fullname.EndsWith("_CN") || fullname.EndsWith("_cn") || fullname.EndsWith("_Cn"))
 		{
 			name = fullname.Substring(0,fullname.Length-3);

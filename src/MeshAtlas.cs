@@ -205,8 +205,9 @@ public class MeshAtlas : MonoBehaviour
         set
         {
             mColor = value;
-            // Without tinting the copy keeps the vertex colours copied from the source mesh.
-            if (colorTintState > 0)
+            // Without tinting the copy keeps the vertex colours copied from the source mesh; without
+            // a copy the value waits for the next EnableMesh.
+            if (colorTintState > 0 && mesh != null)
             {
                 UpdateTints();
             }
@@ -323,9 +324,9 @@ public class MeshAtlas : MonoBehaviour
     /// </param>
     public virtual void UpdateUVs(bool force = true)
     {
-        // Any missing piece (atlas, name, sprite entry, atlas texture) leaves the copy's UVs as
-        // they were.
-        if (atlas == null)
+        // Any missing piece (copy, atlas, name, sprite entry, atlas texture) leaves the copy's UVs
+        // as they were; EnableMesh writes them once the copy exists.
+        if (mesh == null || atlas == null)
             return;
         if (string.IsNullOrEmpty(spriteName))
             return;

@@ -74,7 +74,7 @@ public class MyHeliWeaponLauncher : WeaponBase
 		if(InfinityAmmo){Ammo = 1;}
 		
         // NOTE：发射 time.time = 当前时间
-        if (Ammo > 0 && Time.time > nextFireTime + FireRate)
+        if (Ammo > 0 && Time.time > nextFireTime)
         {
             // NOTE：记录下一次发射子弹时间
             nextFireTime = Time.time;
@@ -95,6 +95,7 @@ public class MyHeliWeaponLauncher : WeaponBase
                 {
                     currentOuter = 0;
                 }
+                position = MissileOuter[currentOuter].position;
             }
 
             // Instantiate Muzzle
@@ -159,7 +160,7 @@ public class MyHeliWeaponLauncher : WeaponBase
 
                 if (ShellOuter.Length > 0)
                 {
-                    shellTransform = ShellOuter[currentOuter];
+                    shellTransform = ShellOuter[currentOuter % ShellOuter.Length];
                 }
 
                 GameObject clonedShell = (GameObject)Instantiate(Shell, shellTransform.position, UnityEngine.Random.rotation);

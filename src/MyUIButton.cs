@@ -41,13 +41,13 @@ public class MyUIButton : MonoBehaviour
 	{
 		if (GameConfig.nLanguage == Language.English) 
 		{
-			ChineseName = text;
-            _lable.text = ChineseName;
+			EnglishName = text;
+            _lable.text = EnglishName;
         } 
 		else
 		{
-			EnglishName = text;
-			_lable.text = EnglishName;
+			ChineseName = text;
+			_lable.text = ChineseName;
 		}
 	}
 

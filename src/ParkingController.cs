@@ -47,7 +47,7 @@ public class ParkingController : MonoBehaviour
                 else
                 {
                     //关卡（非教学和主菜单）
-                    if (rt.m_array.Count == rt.m_num)
+                    if (rt == null || rt.m_array.Count == rt.m_num)
                     {
                         if (!isLevelUp && GameConfig.nGameMode == GameMode.Story)
                         {

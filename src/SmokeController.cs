@@ -31,8 +31,8 @@ public class SmokeController : MonoBehaviour {
 									}
 								}
 				
-								waterFace.transform.position = hit.point;
-						} else {
+								if (waterFace) waterFace.transform.position = hit.point;
+						} else if (waterFace) {
 								waterFace.transform.position = transform.position;
 								waterFace.minEmission = 0;
 								waterFace.maxEmission = 0;
@@ -79,9 +79,9 @@ public class SmokeController : MonoBehaviour {
 								particleLeave.maxEmission = 0;
 						}
 			
-						waterFace.transform.position = waterFace.transform.parent.position;
-						particleSmoke.transform.position = particleSmoke.transform.parent.position;
-						particleLeave.transform.position = particleLeave.transform.parent.position;
+						if (waterFace) waterFace.transform.position = waterFace.transform.parent.position;
+						if (particleSmoke) particleSmoke.transform.position = particleSmoke.transform.parent.position;
+						if (particleLeave) particleLeave.transform.position = particleLeave.transform.parent.position;
 				}
 	}
 }

@@ -99,13 +99,15 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L4_Tilt_after_recalibration_turns_and_flies_back()
+    public void L4_Tilt_from_the_pose_at_start_and_after_recalibration_turns_and_flies_back()
     {
-        Level();
-        Do("tilt 0 -1 0 ; wait 0.1 ; guiclick 10 130 ; wait 0.1 ; tilt 0.5 -0.866 0 ; wait 0.5");
+        Host.Start("MainScene");
+        Do("tilt 0 -1 0 ; load level01 ; wait 6 ; tilt 0.5 -0.866 0 ; wait 0.5");   // the pose at start is the neutral one
         Assert.Equal(1, Heli.horizontalRotate, 2);
         Assert.InRange(Model.eulerAngles.y, 10, 90);
-        Do("tilt 0 -0.866 0.5 ; wait 1");
+        Do("guiclick 10 130 ; wait 0.1");   // Start: the tilted pose is neutral now
+        Assert.Equal(0, Heli.horizontalRotate, 2);
+        Do("tilt 0.5 -0.866 0.5 ; wait 1");
         Assert.Equal(-1, Heli.beforeAndAfterMove, 2);
         Assert.Equal(0, Heli.horizontalRotate, 2);
         Assert.True(Vector3.Dot(Host.Find(M).rigidbody.velocity, Model.forward) < -3);
@@ -237,6 +239,10 @@ public class LevelTests : IDisposable
         Assert.Equal(0, E("Spray").transform.position.y, 1);
         Do("set " + M + " Transform position 0,30,40 ; wait 0.2");
         Assert.All(new[] { "Dust", "Leaves", "Spray" }, n => Assert.Equal(0, E(n).maxEmission));
+        Do("set " + M + "/Smoke SmokeController waterFace null ; set " + M + " Transform position 0,3,40 ; wait 0.2");   // no spray emitter
+        Assert.True(E("Dust").minEmission > 0);
+        Do("set " + M + " Transform position 0,30,40 ; wait 0.2");
+        Assert.DoesNotContain(log, l => l.Contains("NullReference"));
     }
 
     [Fact]
@@ -277,6 +283,14 @@ public class LevelTests : IDisposable
         Assert.Equal(levelUp, Active("UI/LevelUpLayer"));
         Assert.Equal(warn, Active("UI/WarnLayer"));
         Assert.Equal(!levelUp, Active("PlayerControllers"));
+    }
+
+    [Fact]
+    public void Landing_in_a_level_without_a_route_completes_it()
+    {
+        Level();
+        Do("set roate GameObject active false ; new Parking/Pad2 ParkingController ; wait 0.1 ; " + OnPad + Touch + "trigger stay Parking/Pad2 " + M + " ; wait 0.1");
+        Assert.True(Active("UI/LevelUpLayer"));
     }
 
     // HeliLand: underside contacts over 5 cost twice the truncated speed; slower ones end the game only when

@@ -130,7 +130,7 @@ public class OtherTests
         Host.Do("set Heli WeaponsController enabled false ; set Heli WeaponsFire enabled true ; wait 3 ; " + Fire2 + " ; wait 0.1");
         Assert.Equal((3, 4), (Gun("RocketL").Ammo, Gun("RocketR").Ammo));
         Host.Do("key LeftControl down ; wait 0.5 ; key LeftControl up ; wait 0.1");
-        Assert.Equal(27, Gun("Gun").Ammo);
+        Assert.Equal(25, Gun("Gun").Ammo);   // FireRate 0.1
     }
 
     [Fact]
@@ -237,13 +237,14 @@ public class OtherTests
     }
 
     [Fact]
-    public void MyHeliWeaponLauncher_fires_once_per_two_fire_periods_stops_when_empty_and_reload_refills_after_ReloadTime()
+    public void MyHeliWeaponLauncher_fires_once_per_fire_period_from_its_outer_points_stops_when_empty_and_reload_refills_after_ReloadTime()
     {
         Host.Start("Demo");
-        Host.Do("wait 0.1");
+        Host.Do("wait 0.1 ; new Heli/RocketL/Outer0 ; set Heli/RocketL/Outer0 Transform position -5,9,3 ; set Heli/RocketL MyHeliWeaponLauncher MissileOuter Heli/RocketL/Outer0 ; send Heli/RocketL Shoot");
+        Assert.Equal(new Vector3(-5, 9, 3), Host.Find("Missile(Clone)").transform.position);
         var l = Gun("RocketL");   // FireRate 0.5, Ammo 4
         void Hold(double s) { for (int i = 0; i < Math.Round(s * 30); i++) Host.Do("send Heli/RocketL Shoot ; wait " + Frame); }
-        Hold(2.5);
+        Hold(1.2);
         Assert.Equal((3, 1), (Count("Missile(Clone)"), l.Ammo));
         Hold(2);
         Assert.Equal((4, 0), (Count("Missile(Clone)"), l.Ammo));
@@ -329,5 +330,10 @@ public class OtherTests
         Host.Do("set MeshAtlas/Floor MeshAtlas enabled true");
         Assert.Equal(Uv(0, 0.75f), mf.sharedMesh.uv);
         Assert.Equal("AtlasMaterial", mf.renderer.sharedMaterial.name);
+        // set while disabled: kept for the next enable
+        Assert.Empty(Host.Do("set MeshAtlas/Floor MeshAtlas enabled false ; set MeshAtlas/Floor MeshAtlas spriteName red_texture ; set MeshAtlas/Floor MeshAtlas enabled true"));
+        Assert.Equal(Uv(0.25f, 0.5f), mf.sharedMesh.uv);
+        Assert.Empty(Host.Do("set MeshAtlas/Stairs MeshAtlas enabled false ; set MeshAtlas/Stairs MeshAtlas color 1,0,0 ; set MeshAtlas/Stairs MeshAtlas enabled true"));
+        Assert.All(Host.Get<MeshFilter>("MeshAtlas/Stairs").sharedMesh.colors, c => Assert.Equal(new Color(1, 0, 0), c));
     }
 }
