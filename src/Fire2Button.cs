@@ -1,5 +1,4 @@
 using UnityEngine;
-using EventsProLib;
 
 public class Fire2Button : MonoBehaviour {
 

@@ -1,8 +1,6 @@
-// Stand-in for the EasyTouch plug-in's on-screen button (EasyButton) and the EventsProLib namespace it ships.
+// Stand-in for the EasyTouch plug-in's on-screen button (EasyButton).
 using System.Collections.Generic;
 using UnityEngine;
-
-namespace EventsProLib { }
 
 // Placed in a scene with its buttonName; the host presses and releases it, its Update raises the events.
 // A button whose isActivated is false raises nothing.
