@@ -345,7 +345,7 @@ public static class Scenes
         Box("UI/Teach/TestHide"); Add<TestHide>("UI/Teach/TestHide")._tutorialLayer = tl;
     }
 
-    // ---- Demo: weapons and the scene pieces that no game scene holds (W1, W2, S1) ----
+    // ---- Demo: weapons and the scene pieces that no game scene holds ----
     static void Demo()
     {
         Make("EasyTouch", typeof(EasyTouch));

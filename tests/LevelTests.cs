@@ -1,4 +1,4 @@
-// Story level (level01) and tutorial (level0-0) jobs L1..L12, T1, driven through the host as a player would,
+// Story level (level01) and tutorial (level0-0) jobs, driven through the host as a player would,
 // then the rules they rest on: landing judgement, damage, stars, sticks and hint timers, route, flight.
 using System;
 using System.Collections.Generic;
@@ -35,7 +35,7 @@ public class LevelTests : IDisposable
 
     // ---- one test a job ----
     [Fact]
-    public void L1_Start_plays_opening_shot_then_turns_controls_and_engine_on()
+    public void Start_plays_opening_shot_then_turns_controls_and_engine_on()
     {
         Host.Start("level01", true);
         var cam = Get<FollowCamera>("Player/Camera");
@@ -59,7 +59,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L2_Throttle_slider_climbs_and_direction_pad_flies_forward_and_turns()
+    public void Throttle_slider_climbs_and_direction_pad_flies_forward_and_turns()
     {
         Level();
         var rotor = Host.Find(M + "/Rotors/MainRotor").transform.localEulerAngles.y;
@@ -83,7 +83,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L3_Joysticks_climb_fly_forward_and_turn()
+    public void Joysticks_climb_fly_forward_and_turn()
     {
         Level();
         Do("stick EasyJoystickLeft 0 1 ; wait 1");
@@ -99,7 +99,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L4_Tilt_from_the_pose_at_start_and_after_recalibration_turns_and_flies_back()
+    public void Tilt_from_the_pose_at_start_and_after_recalibration_turns_and_flies_back()
     {
         Host.Start("MainScene");
         Do("tilt 0 -1 0 ; load level01 ; wait 6 ; tilt 0.5 -0.866 0 ; wait 0.5");   // the pose at start is the neutral one
@@ -114,7 +114,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L5_Camera_orbits_zooms_follows_gyro_and_switches_to_cockpit()
+    public void Camera_orbits_zooms_follows_gyro_and_switches_to_cockpit()
     {
         Level();
         var cam = Get<FollowCamera>("Player/Camera");
@@ -138,7 +138,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L6_Flying_the_apertures_in_order_turns_the_pad()
+    public void Flying_the_apertures_in_order_turns_the_pad()
     {
         Level();
         var pad = Get<MeshRenderer>("Parking/Paring_plan");
@@ -150,7 +150,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L7_Landing_after_route_completes_level_lights_stars_saves_and_reports()
+    public void Landing_after_route_completes_level_lights_stars_saves_and_reports()
     {
         Level(true);
         Do(Route + " ; trigger enter PurpleDiamond " + M + " ; " + Land);
@@ -170,7 +170,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L8_Landing_before_route_warns_then_fades()
+    public void Landing_before_route_warns_then_fades()
     {
         Level();
         Do(Land + " ; wait 0.1");
@@ -184,7 +184,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L9_Hard_landing_rotor_strike_and_side_hit_end_the_game()
+    public void Hard_landing_rotor_strike_and_side_hit_end_the_game()
     {
         Level();
         Do("collide " + M + " Ground 0 -8 0");
@@ -201,7 +201,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L10_After_the_level_Share_sends_message_and_Next_loads_next_level()
+    public void After_the_level_Share_sends_message_and_Next_loads_next_level()
     {
         Level(true);
         Do(Route + " ; trigger enter PurpleDiamond " + M + " ; " + Land + " ; wait 1.5 ; click UI/LevelUpLayer/Share");
@@ -212,7 +212,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L11_Hint_step_shows_level_message_and_stick_hint_then_fades()
+    public void Hint_step_shows_level_message_and_stick_hint_then_fades()
     {
         Level();
         Do("trigger enter Steps/Step1 " + M + " ; wait 0.1");
@@ -227,7 +227,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void L12_Rotor_wash_raises_dust_near_ground_and_spray_over_water()
+    public void Rotor_wash_raises_dust_near_ground_and_spray_over_water()
     {
         Level();
         ParticleEmitter E(string n) => Get<ParticleEmitter>(M + "/Smoke/" + n);
@@ -246,7 +246,7 @@ public class LevelTests : IDisposable
     }
 
     [Fact]
-    public void T1_Tutorial_steps_through_sticks_diamond_and_pad_to_finish_and_retry()
+    public void Tutorial_steps_through_sticks_diamond_and_pad_to_finish_and_retry()
     {
         Host.Start("level0-0");
         Do("wait 6");

@@ -1,4 +1,4 @@
-// Main menu jobs M1..M11 (MainScene, driven as a player would) and the rules they rest on.
+// Main menu jobs (MainScene, driven as a player would) and the rules they rest on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,7 +33,7 @@ public class MenuTests : IDisposable
     [Theory]
     [InlineData(Language.English, "Start", "Tutorial", "_ENG")]
     [InlineData(Language.Chinese, "开始", "教学", "_CN")]
-    public void M1_Menu_opens_with_music_and_the_main_layer_in_the_players_language(Language l, string start, string tutorial, string suffix)
+    public void Menu_opens_with_music_and_the_main_layer_in_the_players_language(Language l, string start, string tutorial, string suffix)
     {
         Host.Start("MainScene");
         GameConfig.nLanguage = l;   // what the phone's language gave (see Language_...)
@@ -47,7 +47,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M2_Music_button_turns_music_off_and_on_and_saves_it()
+    public void Music_button_turns_music_off_and_on_and_saves_it()
     {
         Host.Start("MainScene");
         Host.Do("click UI/Main/Music ; wait 0.1");
@@ -62,7 +62,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M3_Sound_off_is_saved_and_no_effect_plays()
+    public void Sound_off_is_saved_and_no_effect_plays()
     {
         Host.Start("MainScene");
         Host.Do("click UI/Main/Sound ; wait 0.1");
@@ -75,7 +75,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M4_Start_runs_the_door_then_shows_the_chapters_by_progress()
+    public void Start_runs_the_door_then_shows_the_chapters_by_progress()
     {
         Host.Start("MainScene", false, Prefs(Chapter1Done));
         Host.Do("click UI/Main/Start ; wait 0.3");
@@ -91,7 +91,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M5_A_locked_chapter_is_refused_an_open_one_chosen_and_Menu_goes_back_through_the_door()
+    public void A_locked_chapter_is_refused_an_open_one_chosen_and_Menu_goes_back_through_the_door()
     {
         Host.Start("MainScene", false, Prefs(Chapter1Done));
         var said = Host.Do("wait 0.1 ; click UI/Main/Start ; wait 2.2 ; click UI/Space/Map/Chapter3 ; send UI/Space/Map/Chapter3 OnClick ; wait 0.1");
@@ -106,7 +106,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M6_Level_list_shows_passed_open_and_locked_levels_and_Close_returns()
+    public void Level_list_shows_passed_open_and_locked_levels_and_Close_returns()
     {
         Host.Start("MainScene", false, Prefs("levelState_onlevel_0_0..1=2 levelState_onlevel_0_2=1 stars_onlevel_0_0=3 stars_onlevel_0_1=2"));
         Host.Do("click UI/Main/Start ; wait 2.2 ; click UI/Space/Start ; wait 0.1");
@@ -125,7 +125,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M7_Dragging_the_map_moves_it_within_minus_818_and_minus_512()
+    public void Dragging_the_map_moves_it_within_minus_818_and_minus_512()
     {
         Host.Start("MainScene");
         Host.Do("click UI/Main/Start ; wait 2.2 ; drag UI/Space/Map -200 0");
@@ -137,7 +137,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M8_An_open_level_plays_through_the_loading_scene_with_banner_hidden_and_music_stopped()
+    public void An_open_level_plays_through_the_loading_scene_with_banner_hidden_and_music_stopped()
     {
         Host.Start("MainScene", true);
         Host.Do("click UI/Main/Start ; wait 2.2 ; click UI/Space/Start ; wait 0.1 ; click UI/Missions/Level1");
@@ -150,7 +150,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M9_A_locked_level_is_unlocked_by_watching_a_video()
+    public void A_locked_level_is_unlocked_by_watching_a_video()
     {
         Host.Start("MainScene");
         Host.Do("click UI/Main/Start ; wait 2.2 ; click UI/Space/Start ; wait 0.1");
@@ -167,7 +167,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M10_Tutorial_button_opens_level0_0_through_the_loading_scene()
+    public void Tutorial_button_opens_level0_0_through_the_loading_scene()
     {
         Host.Start("MainScene");
         GameConfig.nLanguage = Language.English;
@@ -179,7 +179,7 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void M11_Leaderboard_button_is_hidden_on_the_menu_and_asks_Game_Center()
+    public void Leaderboard_button_is_hidden_on_the_menu_and_asks_Game_Center()
     {
         Host.Start("MainScene", true);
         Assert.False(Host.Find("UI/Main/LeaderBoard").activeSelf);

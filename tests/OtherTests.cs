@@ -20,7 +20,7 @@ public class OtherTests
     // ---- jobs ----
 
     [Fact]
-    public void U1_Info_window_freezes_time_then_OK_counts_down_from_9_to_the_lose_menu()
+    public void Info_window_freezes_time_then_OK_counts_down_from_9_to_the_lose_menu()
     {
         Host.Start("MissionScene");
         Host.Do("wait 0.1");
@@ -41,7 +41,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void U2_Pause_stops_the_countdown_Continue_resumes_buttons_speak_Chinese_and_load_their_scenes()
+    public void Pause_stops_the_countdown_Continue_resumes_buttons_speak_Chinese_and_load_their_scenes()
     {
         Host.Start("MissionScene");
         GameConfig.nLanguage = Language.Chinese;   // a phone in Chinese
@@ -63,7 +63,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void U3_Teaching_prompts_follow_the_matching_calls_to_the_end_layer_shown_and_hidden_by_TestShow_TestHide()
+    public void Teaching_prompts_follow_the_matching_calls_to_the_end_layer_shown_and_hidden_by_TestShow_TestHide()
     {
         Host.Start("MissionScene");
         Host.Do("wait 3.1");
@@ -88,7 +88,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void U4_Music_and_sound_buttons_swap_their_images()
+    public void Music_and_sound_buttons_swap_their_images()
     {
         Host.Start("MissionScene");
         Host.Do("wait 3.1 ; click UI/Info/OK ; click UI/MainMenu/Pause ; wait 0.1 ; click UI/Pause/Music");
@@ -98,7 +98,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void W1_Guns_fire_while_held_a_missile_flies_after_the_cool_down_reload_refills_explosions_push_and_scatter()
+    public void Guns_fire_while_held_a_missile_flies_after_the_cool_down_reload_refills_explosions_push_and_scatter()
     {
         Host.Start("Demo");
         Host.Do("wait 0.1 ; button Fire1 down ; wait 0.5 ; button Fire1 up ; wait 0.1");
@@ -124,7 +124,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void W1_Fire2_through_WeaponsFire_and_Fire1_of_the_Input_Manager_through_WeaponController()
+    public void Fire2_through_WeaponsFire_and_Fire1_of_the_Input_Manager_through_WeaponController()
     {
         Host.Start("Demo");
         Host.Do("set Heli WeaponsController enabled false ; set Heli WeaponsFire enabled true ; wait 3 ; " + Fire2 + " ; wait 0.1");
@@ -134,7 +134,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void W2_Crosshair_aims_the_weapons_and_locks_the_nearest_enemy_in_range()
+    public void Crosshair_aims_the_weapons_and_locks_the_nearest_enemy_in_range()
     {
         Host.Start("Demo");
         Host.Do("wait 0.1");
@@ -153,7 +153,7 @@ public class OtherTests
     }
 
     [Fact]
-    public void S1_Scene_pieces_boat_loops_pad_moves_camera_follows_keys_fly_zone_shows_config_and_rating_saved()
+    public void Scene_pieces_boat_loops_pad_moves_camera_follows_keys_fly_zone_shows_config_and_rating_saved()
     {
         Host.Start("Demo", android: true);
         var log = new List<string>();
