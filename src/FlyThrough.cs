@@ -131,9 +131,9 @@ public class FlyThrough : MonoBehaviour
     {
         float xscreenwit = Screen.width;
         float yscreenhi = Screen.height;
-        Vector2 aaa = gesture.position;
+        Vector2 touchPosition = gesture.position;
         // The right half of the screen moves forward and the left half moves backward.
-        if (aaa.x > xscreenwit / 2)
+        if (touchPosition.x > xscreenwit / 2)
         {
             // With moveSpeed 1 the factor 30 gives 30 units per second while the touch lasts,
             // scaled by deltaTime per event.

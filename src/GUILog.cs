@@ -30,8 +30,8 @@ public class GUILog : MonoBehaviour
 
     public void Log(string str)
     {
-        string aa = str = ++index + "." + str + "\n";
-        _ArrayList.Add(aa);
+        string entry = str = ++index + "." + str + "\n";
+        _ArrayList.Add(entry);
         if (_ArrayList.Count > 30)
         {
             _ArrayList.RemoveAt(0);

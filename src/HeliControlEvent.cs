@@ -353,10 +353,10 @@ public class HeliControlEvent : MonoBehaviour {
 
     bool judgeConterClockWise(Vector2 p1, Vector2 p2, Vector2 p3)
     {
-        float num = (p3.x - p2.x) * (p1.y - p2.y) - (p3.y - p2.y) * (p1.x - p2.x);
+        float cross = (p3.x - p2.x) * (p1.y - p2.y) - (p3.y - p2.y) * (p1.x - p2.x);
         // A zero cross product, meaning collinear points, falls through to the counterclockwise
         // result.
-        if (num < 0)
+        if (cross < 0)
         {
             //顺时针
             return false;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ParkingMateria : MonoBehaviour {
 
     private RoateControl rt;
-    private bool yes = false;
+    private bool routeDone = false;
     public Material materialstart;
     public Material materialend;
 
@@ -35,15 +35,15 @@ public class ParkingMateria : MonoBehaviour {
         {
             if (rt.m_array.Count == rt.m_num)
             {
-                yes = true;
+                routeDone = true;
             }
 
-            if (yes)
+            if (routeDone)
             {
                 string text = string.Empty;
                 text += rt.m_array.Count;
                 renderer.material = materialend;
-                yes = false;
+                routeDone = false;
             }
         }
 	}

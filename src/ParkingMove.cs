@@ -26,7 +26,7 @@ public class ParkingMove : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float kkkk = 1;
+		float tolerance = 1;
 		// Past the last entry m_num goes back to 1, skipping index 0, where Start inserted this
 		// object's own start position.
 		if( m_num < parkingroate.m_list.Count )
@@ -34,19 +34,19 @@ public class ParkingMove : MonoBehaviour {
 			Vector3 v =  (Vector3)parkingroate.m_list[m_num] - gameObject.transform.position;
 			v.Normalize();
 			gameObject.transform.Translate(v* Time.deltaTime * m_speed);
-			// kkkk is one frame's travel, used as the per-axis arrival tolerance; when no move
+			// tolerance is one frame's travel, per axis; when no move
 			// happens it stays 1.
-			kkkk = Time.deltaTime * m_speed; 
+			tolerance = Time.deltaTime * m_speed; 
 		}else{
 			m_num = 1;
 		}
 
-		if( gameObject.transform.position.x - ((Vector3)parkingroate.m_list[m_num]).x <= kkkk ){
-			if( gameObject.transform.position.x - ((Vector3)parkingroate.m_list[m_num]).x >= -kkkk ){
-				if( gameObject.transform.position.y - ((Vector3)parkingroate.m_list[m_num]).y <= kkkk){
-					if( gameObject.transform.position.y - ((Vector3)parkingroate.m_list[m_num]).y >= -kkkk ){
-						if( gameObject.transform.position.z - ((Vector3)parkingroate.m_list[m_num]).z <= kkkk ){
-							if( gameObject.transform.position.z - ((Vector3)parkingroate.m_list[m_num]).z >= -kkkk ){
+		if( gameObject.transform.position.x - ((Vector3)parkingroate.m_list[m_num]).x <= tolerance ){
+			if( gameObject.transform.position.x - ((Vector3)parkingroate.m_list[m_num]).x >= -tolerance ){
+				if( gameObject.transform.position.y - ((Vector3)parkingroate.m_list[m_num]).y <= tolerance){
+					if( gameObject.transform.position.y - ((Vector3)parkingroate.m_list[m_num]).y >= -tolerance ){
+						if( gameObject.transform.position.z - ((Vector3)parkingroate.m_list[m_num]).z <= tolerance ){
+							if( gameObject.transform.position.z - ((Vector3)parkingroate.m_list[m_num]).z >= -tolerance ){
 								Debug.Log("1111111111");
 								m_num++;
 							}
