@@ -137,9 +137,9 @@ public class MyHeliWeaponLauncher : WeaponBase
 
                     missile.transform.forward = fwd;
 
-                    if (RigidbodyProjectile && (bool)missile.rigidbody)
+                    if (RigidbodyProjectile && missile.rigidbody)
                     {
-                        if (Owner != null && (bool)Owner.rigidbody)
+                        if (Owner != null && Owner.rigidbody)
                         {
                             missile.rigidbody.velocity = Owner.rigidbody.velocity;
                         }
@@ -166,7 +166,7 @@ public class MyHeliWeaponLauncher : WeaponBase
                 GameObject clonedShell = (GameObject)Instantiate(Shell, shellTransform.position, UnityEngine.Random.rotation);
                 Destroy(clonedShell, ShellLifeTime);
 
-                if ((bool)clonedShell.rigidbody)
+                if (clonedShell.rigidbody)
                 {
                     clonedShell.rigidbody.AddForce(shellTransform.forward * ShellOutForce);
                 }

@@ -16,8 +16,8 @@ public class ScreenAdaptation : MonoBehaviour
         //Set Scale...
 		if(_scale == Vector2.one)
 		{
-			_scale.x = (float)camera.pixelWidth/1024.0f;
-			_scale.y = (float)camera.pixelHeight/768.0f;
+			_scale.x = camera.pixelWidth/1024.0f;
+			_scale.y = camera.pixelHeight/768.0f;
 		}
     }
 

@@ -45,7 +45,7 @@ public class SpacePanel : MonoBehaviour {
 		// 清空...
 		_LabelMessage.text = string.Empty;
 		
-		TypewriterEffect tw = (TypewriterEffect)_LabelMessage.GetComponent<TypewriterEffect>();
+		TypewriterEffect tw = _LabelMessage.GetComponent<TypewriterEffect>();
 		     if(tw != null){ DestroyObject(tw); }
 		
 		// 更新...
@@ -116,7 +116,7 @@ public class SpacePanel : MonoBehaviour {
 		// 清空...
 		_LabelMessage.text = string.Empty;
 		
-		TypewriterEffect tw = (TypewriterEffect)_LabelMessage.GetComponent<TypewriterEffect>();
+		TypewriterEffect tw = _LabelMessage.GetComponent<TypewriterEffect>();
 		     if(tw != null){ DestroyObject(tw); }
 		
 		// 增加组件...

@@ -162,8 +162,7 @@ public class UMengMobclick : MonoBehaviour {
     public void onEvent(String eventId, int label)
     {
         // The integer label is sent as its decimal string through the string overload.
-        String m_id = Convert.ToString(label);
-        onEvent(eventId, m_id);
+        onEvent(eventId, Convert.ToString(label));
     }
 	
 	public void onEvent(String eventId, String label)
