@@ -143,7 +143,7 @@ public static class Scenes
         sb._Start = ImageButton("UI/Space/Start", "Start"); Add<SpaceButtonClick>("UI/Space/Start");
 
         var ms = mgr._MissionScene = Add<MissionsScene>(Off(Make("UI/Missions")));
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < GameConfig.nLevelMax; i++)
         {
             var p = "UI/Missions/Level" + (i + 1);
             var lb = ms._LevelButtons[i] = Add<LevelButton>(p);

@@ -36,7 +36,7 @@ public class LevelUpButtons : MonoBehaviour {
 	{
 		GameConfig.nLevel ++;
 
-		if (GameConfig.nLevel >= 8) {
+		if (GameConfig.nLevel >= GameConfig.nLevelMax) {
 			if(GameConfig.nSpace < 2)
 			{
 				GameConfig.nSpace ++;

@@ -7,7 +7,7 @@ public class MissionsScene : MonoBehaviour
 	/// <summary>
 	/// The level buttons.
 	/// </summary>
-	public LevelButton[] _LevelButtons = new LevelButton[8];
+	public LevelButton[] _LevelButtons = new LevelButton[GameConfig.nLevelMax];
 
 	#endregion
 	
@@ -37,7 +37,7 @@ public class MissionsScene : MonoBehaviour
 	/// </summary>
 	public void updateAll()
 	{
-		for(int i = 0;i < 8;i++)
+		for(int i = 0;i < GameConfig.nLevelMax;i++)
 		{
 			_LevelButtons[i]._iLevel = i;
 			_LevelButtons[i].updateState();

@@ -101,11 +101,11 @@ public class WeaponsController : MonoBehaviour {
 			text_tight_2.text = "右边导弹数量还剩："+launcherRight2.Ammo;
 		if(canFireTimeText){
 			
-			float cdTime = 3;
+			float cdTime = cdTime2;
 			if(launcherLeft2.Ammo!=0 || launcherRight2.Ammo!=0){
 				float time = Time.time-timetemp;
-				if(time<3){
-					cdTime = 3 - time;
+				if(time<cdTime2){
+					cdTime = cdTime2 - time;
 				}else{
 					cdTime = 0;
 				}
